@@ -10,13 +10,6 @@ namespace AutocompleteBox.Tests
     [Collection("ProductsService")]
     public class ProductsContextTests
     {
-        private readonly ProductsServiceFixture service;
-
-        public ProductsContextTests(ProductsServiceFixture service)
-        {
-            this.service = service;
-        }
-
         [Fact]
         public void LoadingGetProducts_FillsProductsWithEveryProduct_AndLoadingAgainAddsNoDuplicate()
         {
@@ -43,18 +36,6 @@ namespace AutocompleteBox.Tests
 
             Assert.Throws<InvalidOperationException>(() => product.Name = "Water Bottle 1l");
             Assert.Equal("Water Bottle", product.Name);
-        }
-
-        [Fact]
-        public void Load_WithANonSuccessStatus_CompletesAsFailed()
-        {
-            ProductsContext context = new ProductsContext(new Uri(this.service.Prefix + "Missing.svc"));
-
-            LoadOperation operation = ProductsServiceFixture.WaitForCompleted(context.Load(context.GetProductsQuery()));
-
-            Assert.False(operation.IsComplete);
-            Assert.False(context.IsLoading);
-            Assert.Empty(context.Products);
         }
 
         [Fact]

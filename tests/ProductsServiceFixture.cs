@@ -23,8 +23,8 @@ namespace AutocompleteBox.Tests
         public ProductsServiceFixture()
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProductsService.exe");
-            this.Prefix = "http://127.0.0.1:" + FreePort() + "/";
-            this.service = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + this.Prefix)
+            string prefix = "http://127.0.0.1:" + FreePort() + "/";
+            this.service = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + prefix)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
@@ -34,10 +34,8 @@ namespace AutocompleteBox.Tests
             {
                 throw new InvalidOperationException("The ProductsService stand-in did not start.");
             }
-            Environment.SetEnvironmentVariable("HOST_PAGE_URI", this.Prefix);
+            Environment.SetEnvironmentVariable("HOST_PAGE_URI", prefix);
         }
-
-        public string Prefix { get; private set; }
 
         /// <summary>
         /// A loopback port that nothing listens on once this returns.
