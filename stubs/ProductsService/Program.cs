@@ -29,6 +29,12 @@ namespace ProductsService
             {
                 HttpListenerContext context = listener.GetContext();
                 string path = context.Request.Url.AbsolutePath;
+                if (path != servicePath + "GetProducts" && path != servicePath + "GetProductsByText")
+                {
+                    context.Response.StatusCode = 404;
+                    context.Response.Close();
+                    continue;
+                }
                 // The file is a DataContract XML array of Product, the body that the client reads.
                 XDocument products = XDocument.Load(dataFile);
                 if (path == servicePath + "GetProductsByText")
@@ -38,12 +44,6 @@ namespace ProductsService
                     products.Root.Elements()
                         .Where(p => !p.Element(name).Value.StartsWith(text, StringComparison.OrdinalIgnoreCase))
                         .Remove();
-                }
-                else if (path != servicePath + "GetProducts")
-                {
-                    context.Response.StatusCode = 404;
-                    context.Response.Close();
-                    continue;
                 }
                 context.Response.ContentType = "application/xml";
                 products.Save(context.Response.OutputStream);
