@@ -33,7 +33,7 @@ namespace AutocompleteBox
                     (s as LoadOperation).Completed -= retry;
                     // A failed or cancelled load is ignored; nothing is raised, and in the retry
                     // path no further request is made.
-                    if ((s as LoadOperation).IsComplete)
+                    if (!(s as LoadOperation).HasError && !(s as LoadOperation).IsCanceled)
                         GetItems(text);
                 };
 
@@ -43,7 +43,7 @@ namespace AutocompleteBox
                 EventHandler getValues = null;
                 getValues = delegate(object s, EventArgs e) {
                     (s as LoadOperation).Completed -= getValues;
-                    if ((s as LoadOperation).IsComplete)
+                    if (!(s as LoadOperation).HasError && !(s as LoadOperation).IsCanceled)
                         OnItemsReceived((s as LoadOperation).Entities);
                 };
 

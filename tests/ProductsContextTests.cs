@@ -16,12 +16,12 @@ namespace AutocompleteBox.Tests
             ProductsContext context = new ProductsContext();
 
             LoadOperation first = ProductsServiceFixture.WaitForCompleted(context.Load(context.GetProductsQuery()));
-            Assert.True(first.IsComplete);
+            Assert.False(first.HasError);
             Assert.Equal(13, context.Products.Count());
             Assert.Equal(Enumerable.Range(1, 13), context.Products.Select(p => p.ProductID).OrderBy(id => id));
 
             LoadOperation second = ProductsServiceFixture.WaitForCompleted(context.Load(context.GetProductsQuery()));
-            Assert.True(second.IsComplete);
+            Assert.False(second.HasError);
             Assert.Equal(13, context.Products.Count());
             Assert.Equal(first.Entities, second.Entities);
             Assert.All(second.Entities, e => Assert.Contains(e, context.Products));

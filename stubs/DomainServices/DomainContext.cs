@@ -142,12 +142,25 @@ namespace System.ServiceModel.DomainServices.Client
         }
 
         /// <summary>
-        /// True only when the load succeeded.
+        /// True once the load has ended, whether it succeeded or failed.
         /// </summary>
         public bool IsComplete { get; private set; }
 
         /// <summary>
-        /// The entity set's own instances of what the load returned; null when it failed.
+        /// True when the load failed.
+        /// </summary>
+        public bool HasError { get; private set; }
+
+        /// <summary>
+        /// Always false: no caller cancels a load, so this stand-in has no Cancel.
+        /// </summary>
+        public bool IsCanceled
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The entity set's own instances of what the load returned; empty when it failed.
         /// </summary>
         public IEnumerable<Entity> Entities { get; private set; }
 
@@ -156,8 +169,9 @@ namespace System.ServiceModel.DomainServices.Client
             EventHandler handler;
             lock (this.sync)
             {
-                this.Entities = entities;
-                this.IsComplete = entities != null;
+                this.HasError = entities == null;
+                this.Entities = entities ?? new List<Entity>();
+                this.IsComplete = true;
                 this.ended = true;
                 handler = this.completed;
                 this.completed = null;
