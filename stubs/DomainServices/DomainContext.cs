@@ -142,11 +142,6 @@ namespace System.ServiceModel.DomainServices.Client
         }
 
         /// <summary>
-        /// True once the load has ended, whether it succeeded or failed.
-        /// </summary>
-        public bool IsComplete { get; private set; }
-
-        /// <summary>
         /// True when the load failed.
         /// </summary>
         public bool HasError { get; private set; }
@@ -171,7 +166,6 @@ namespace System.ServiceModel.DomainServices.Client
             {
                 this.HasError = entities == null;
                 this.Entities = entities ?? new List<Entity>();
-                this.IsComplete = true;
                 this.ended = true;
                 handler = this.completed;
                 this.completed = null;
